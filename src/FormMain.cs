@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading.Tasks;
 using TGMTcs;
 using TrackingANPR.SQL;
@@ -88,7 +89,7 @@ namespace TrackingANPR {
         }
 
         private void FormMain_SizeChanged(object sender, EventArgs e) {
-            if (!_inited)
+            if (!Program.inited)
                 return;
             UpdateUI();
         }
@@ -367,7 +368,7 @@ namespace TrackingANPR {
 
             m_isSending = true;
             string subject = "Báo cáo Camera ANPR ngày " + DateTime.Now.ToString("dd/MM/yyyy");
-            string filePath = "report/danh_sach_bien_so_" + DateTime.Now.ToString("yyyy-MM-dd") + ".xlsx";
+            string filePath = "report/danh_sach_bien_so_" + DateTime.Now.ToString("yyyy-MM-dd-HH") + ".xlsx";
             // The export covers DateTime.Now to DateTime.Now. If it fails, a failure notice with
             // no attachment is mailed instead.
             if (SessionMgr.ExportExcel(filePath, DateTime.Now, DateTime.Now)) {
@@ -415,18 +416,23 @@ namespace TrackingANPR {
             // w is half the camera panel and h a 16:9 height plus 40 pixels; for a 573-pixel
             // panel, w = 286 and h = (int)(286 / 16.0 * 9) + 40 = 160 + 40 = 200.
             int h = (int)((w) / 16.0 *9) + 40;
-            // With exactly one active camera, pnCamera0 fills the full width and the other three
-            // views are hidden, whichever slot is the active one.
+            // With exactly one active camera, that slot's view takes pnCamera0's place and fills
+            // the full width, and the other three views are hidden.
             if (CountCamera() == 1) {
-                pnCamera0.Width = panelCamera.Width;
-                pnCamera0.Height = (int)((pnCamera0.Width) / 16.0 * 9) + 40;
+                int slot = new[] { Program.enableCamera0, Program.enableCamera1, Program.enableCamera2, Program.enableCamera3 }
+                    .Select((enabled, i) => enabled && Program.cameras[i] != "").ToList().IndexOf(true);
+                UC.CameraView active = new[] { pnCamera0, pnCamera1, pnCamera2, pnCamera3 }[slot];
+                active.Location = pnCamera0.Location;
+                active.Width = panelCamera.Width;
+                active.Height = (int)((active.Width) / 16.0 * 9) + 40;
 
-                pnCamera1.Visible = false;
-                pnCamera2.Visible = false;
-                pnCamera3.Visible = false;
+                pnCamera0.Visible = active == pnCamera0;
+                pnCamera1.Visible = active == pnCamera1;
+                pnCamera2.Visible = active == pnCamera2;
+                pnCamera3.Visible = active == pnCamera3;
             }
             else {
-                pnCamera2.Visible = pnCamera1.Visible = pnCamera3.Visible = true;
+                pnCamera0.Visible = pnCamera2.Visible = pnCamera1.Visible = pnCamera3.Visible = true;
 
                 pnCamera0.Width = pnCamera1.Width = pnCamera2.Width = pnCamera3.Width = w;
                 pnCamera0.Height = pnCamera1.Height = pnCamera2.Height = pnCamera3.Height = h;

@@ -224,7 +224,7 @@ namespace TrackingANPR.UC
 
         void workerLoadCamera_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            if (Program.enableCamera0)
+            if (new[] { Program.enableCamera0, Program.enableCamera1, Program.enableCamera2, Program.enableCamera3 }[ID])
             {
                 if (m_cameraWindow != null)
                 {
@@ -255,6 +255,14 @@ namespace TrackingANPR.UC
             if (e.Frame == null)
                 return;
 
+            // Detect gets a copy without the drawings; the window then shows the frame with the
+            // region and the plate boxes drawn on it.
+            Bitmap bmp = TGMTimage.FastClone(e.Frame);
+            lock (_lockerRect)
+            {
+                DrawQuadAndPolygons(e.Frame, _rects);
+            }
+
             // Only one Detect runs at a time. Frames that arrive while it is busy are dropped, not
             // queued. The flag starts true, so every frame is dropped until the segmentor has
             // loaded.
@@ -269,7 +277,6 @@ namespace TrackingANPR.UC
             });
             // Detect runs on a worker task after this handler returns, so it gets its own copy of
             // the frame.
-            Bitmap bmp = TGMTimage.FastClone(e.Frame);
 
             Task.Run(() =>
             {
@@ -473,17 +480,7 @@ namespace TrackingANPR.UC
             Rectangle rect = polygon.rect;
             
             Rectangle expand = TGMTtransform.Expand(size, rect, EXPAND_RATIO);
-            Bitmap bmpPlate = TGMTimage.CropBitmap(frame, expand);
-
-            // Small crops are enlarged to 300 px wide with the aspect ratio kept. For example,
-            // 150x50 becomes 300x100 before reading.
-            int minWidth = 300;
-            if (bmpPlate.Width < minWidth)
-            {
-                int height = (int)((float)bmpPlate.Height / (float)bmpPlate.Width * minWidth);
-
-                bmpPlate = TGMTimage.EnlargeSharpenBitmap(bmpPlate, minWidth, height);
-            }
+            Bitmap bmpPlate = CropPlate(frame, expand);
 
             TGMT.VehiclePlate plate = PlateReaderMgr.GetInstance().Read(bmpPlate);
 
@@ -557,6 +554,25 @@ namespace TrackingANPR.UC
             });
 
 
+        }
+
+        /// <summary>
+        /// The plate's crop from the frame as it is read; the Test ANPR dialog crops the same way.
+        /// </summary>
+        public static Bitmap CropPlate(Bitmap frame, Rectangle expand)
+        {
+            Bitmap bmpPlate = TGMTimage.CropBitmap(frame, expand);
+
+            // Small crops are enlarged to 300 px wide with the aspect ratio kept. For example,
+            // 150x50 becomes 300x100 before reading.
+            int minWidth = 300;
+            if (bmpPlate.Width < minWidth)
+            {
+                int height = (int)((float)bmpPlate.Height / (float)bmpPlate.Width * minWidth);
+
+                bmpPlate = TGMTimage.EnlargeSharpenBitmap(bmpPlate, minWidth, height);
+            }
+            return bmpPlate;
         }
 
         private void btn_crop_Click(object sender, EventArgs e)
