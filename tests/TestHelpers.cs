@@ -1,0 +1,43 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TrackingANPR.Tests
+{
+    /// <summary>Runs each test in a fresh working folder, where the program keeps its files.</summary>
+    public abstract class InTempFolder : IDisposable
+    {
+        readonly string m_previous = Environment.CurrentDirectory;
+
+        protected InTempFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "anpr_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            Environment.CurrentDirectory = dir;
+        }
+
+        public virtual void Dispose()
+        {
+            Environment.CurrentDirectory = m_previous;
+        }
+
+        /// <summary>A light plate with dark text, as a camera sees one.</summary>
+        protected static void DrawPlate(Graphics g, Rectangle plate, string text)
+        {
+            g.FillRectangle(Brushes.WhiteSmoke, plate);
+            using (Font font = new Font("DejaVu Sans", plate.Height * 0.55f, FontStyle.Bold, GraphicsUnit.Pixel))
+            using (StringFormat format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                g.DrawString(text, font, Brushes.Black, plate, format);
+        }
+
+        protected static T Find<T>(Control form, string name) where T : Control
+        {
+            return (T)form.Controls.Find(name, true).Single();
+        }
+    }
+}
