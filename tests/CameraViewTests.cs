@@ -1,0 +1,71 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using TrackingANPR.UC;
+using Xunit;
+
+namespace TrackingANPR.Tests
+{
+    /// <summary>
+    /// The camera path from the player's frames to the saved plate. CameraView.Start ends in calls
+    /// to FormMain, which can't load under Mono, so the view is set up here as Start sets it up.
+    /// </summary>
+    public class CameraViewTests : InTempFolder
+    {
+        static readonly BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Instance;
+
+        static void Set(CameraView view, string field, object value)
+        {
+            typeof(CameraView).GetField(field, PRIVATE | BindingFlags.Public).SetValue(view, value);
+        }
+
+        [Fact]
+        public void CameraInSlot1IsPlayedDetectedReadAndDrawnWhileSlot0IsOff()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            Program.inited = true;
+            Program.enableCamera0 = false;
+            Program.enableCamera1 = true;
+            Program.saveDir = "";
+            Directory.CreateDirectory("gate");
+            using (Bitmap picture = new Bitmap(800, 600))
+            {
+                using (Graphics g = Graphics.FromImage(picture))
+                {
+                    g.Clear(Color.FromArgb(40, 40, 40));
+                    DrawPlate(g, new Rectangle(250, 260, 300, 80), "51G-123.45");
+                }
+                picture.Save(Path.Combine("gate", "1.png"));
+            }
+
+            CameraView view = new CameraView();
+            Set(view, "ID", 1);
+            Set(view, "_segmentor", new TGMT.PlateSegmentor(Program.weightPath, Program.classesPath, Program.inputWidth, Program.inputHeight));
+            Set(view, "_tracker", new TGMT.YOLOv8BYTETracker(Program.trackThresh, Program.trackBuffer, Program.matchThresh, Program.maxAge));
+            ((TGMTcs.AtomicBool)typeof(CameraView).GetField("_isReading", PRIVATE).GetValue(view)).Set(false);
+            TGMTplayer.Controls.CameraWindow window = view.InitCameraWindow(Path.GetFullPath("gate"), "800x600", new Panel());
+            Set(view, "m_cameraWindow", window);
+            typeof(CameraView).GetMethod("workerLoadCamera_DoWork", PRIVATE).Invoke(view, new object[] { null, null });
+
+            Func<bool> saved = () => Directory.GetFiles(".", "*_plate.jpg", SearchOption.AllDirectories).Length > 0;
+            Func<bool> drawn = () =>
+            {
+                Bitmap shown = window.GetFrame(null, true);
+                return shown != null && Enumerable.Range(240, 20).Any(x => shown.GetPixel(x, 300).ToArgb() == Color.Lime.ToArgb());
+            };
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!(saved() && drawn()) && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            view.Stop();
+            Assert.True(saved(), "no plate saved");
+            Assert.True(drawn(), "no plate box on the tile");
+        }
+    }
+}
