@@ -122,9 +122,12 @@ namespace TGMTplayer.Controls
                 return;
             }
 
+            Bitmap oldLast = m_lastFrame, oldShown = m_shownFrame;
             m_lastFrame = TGMTimage.FastClone(frame);
             NewFrame?.Invoke(this, new NewFrameEventArgs(frame));
             m_shownFrame = frame;
+            oldLast?.Dispose();
+            oldShown?.Dispose();
             Invalidate();
         }
 

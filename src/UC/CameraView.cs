@@ -267,7 +267,10 @@ namespace TrackingANPR.UC
             // queued. The flag starts true, so every frame is dropped until the segmentor has
             // loaded.
             if (_isReading.Get())
+            {
+                bmp.Dispose();
                 return;
+            }
 
             _isReading.Set(true);
 
