@@ -13,17 +13,26 @@ namespace TrackingANPR.Tests
     public abstract class InTempFolder : IDisposable
     {
         readonly string m_previous = Environment.CurrentDirectory;
+        readonly string m_dir = Path.Combine(Path.GetTempPath(), "anpr_" + Guid.NewGuid().ToString("N"));
 
         protected InTempFolder()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "anpr_" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            Environment.CurrentDirectory = dir;
+            Directory.CreateDirectory(m_dir);
+            Environment.CurrentDirectory = m_dir;
         }
 
-        public virtual void Dispose()
+        public void Dispose()
         {
             Environment.CurrentDirectory = m_previous;
+            TGMTcs.TGMTsqlite.GetInstance().LoadDatabase(":memory:");
+            try
+            {
+                Directory.Delete(m_dir, true);
+            }
+            catch (IOException)
+            {
+                // a camera task still writing; the folder is left in the temp folder
+            }
         }
 
         /// <summary>A light plate with dark text, as a camera sees one.</summary>
