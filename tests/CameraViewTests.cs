@@ -24,7 +24,7 @@ namespace TrackingANPR.Tests
         }
 
         [Fact]
-        public void CameraInSlot1IsPlayedDetectedReadAndDrawnWhileSlot0IsOff()
+        public void CameraInSlot1IsPlayedDetectedInItsRegionReadAndDrawnWhileSlot0IsOff()
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Program.inited = true;
@@ -47,6 +47,9 @@ namespace TrackingANPR.Tests
             Set(view, "_segmentor", new TGMT.PlateSegmentor(Program.weightPath, Program.classesPath, Program.inputWidth, Program.inputHeight));
             Set(view, "_tracker", new TGMT.YOLOv8BYTETracker(Program.trackThresh, Program.trackBuffer, Program.matchThresh, Program.maxAge));
             ((TGMTcs.AtomicBool)typeof(CameraView).GetField("_isReading", PRIVATE).GetValue(view)).Set(false);
+            // the region of interest lies around the plate, so boxes found in the crop are shifted back
+            File.WriteAllText("ROI.txt", "1 200 200 600 200 600 420 200 420\n");
+            typeof(CameraView).GetMethod("LoadQuads", PRIVATE).Invoke(view, null);
             TGMTplayer.Controls.CameraWindow window = view.InitCameraWindow(Path.GetFullPath("gate"), "800x600", new Panel());
             Set(view, "m_cameraWindow", window);
             typeof(CameraView).GetMethod("workerLoadCamera_DoWork", PRIVATE).Invoke(view, new object[] { null, null });
