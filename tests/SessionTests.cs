@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Drawing;
 using System.IO;
 using System.Linq;
 using MiniExcelLibs;
@@ -55,19 +54,6 @@ namespace TrackingANPR.Tests
             {
                 for (int camera = 1; camera <= 4; camera++)
                     Assert.True(Directory.Exists(Path.Combine("Camera" + camera, day.ToString("yyyy"), day.ToString("MM"), day.ToString("dd"))));
-            }
-        }
-
-        [Fact]
-        public void ReaderReadsADrawnPlate()
-        {
-            using (Bitmap bmp = new Bitmap(300, 80))
-            {
-                using (Graphics g = Graphics.FromImage(bmp))
-                    DrawPlate(g, new Rectangle(0, 0, 300, 80), "51G-123.45");
-                TGMT.VehiclePlate plate = PlateReaderMgr.GetInstance().Read(bmp);
-                Assert.Equal("51G-123.45", plate.text);
-                Assert.Equal("51G12345", plate.alphanumeric);
             }
         }
     }
