@@ -419,8 +419,7 @@ namespace TrackingANPR {
             // With exactly one active camera, that slot's view takes pnCamera0's place and fills
             // the full width, and the other three views are hidden.
             if (CountCamera() == 1) {
-                int slot = new[] { Program.enableCamera0, Program.enableCamera1, Program.enableCamera2, Program.enableCamera3 }
-                    .Select((enabled, i) => enabled && Program.cameras[i] != "").ToList().IndexOf(true);
+                int slot = Program.CameraFlags().Select((enabled, i) => enabled && Program.cameras[i] != "").ToList().IndexOf(true);
                 UC.CameraView active = new[] { pnCamera0, pnCamera1, pnCamera2, pnCamera3 }[slot];
                 active.Location = pnCamera0.Location;
                 active.Width = panelCamera.Width;

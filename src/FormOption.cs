@@ -41,7 +41,7 @@ namespace TrackingANPR {
             for (int i = 0; i < 4; i++) {
                 CameraTextBoxes()[i].Text = Program.cameras[i];
                 ResolutionTextBoxes()[i].Text = Program.resolutions[i];
-                EnableCheckBoxes()[i].Checked = CameraFlags()[i];
+                EnableCheckBoxes()[i].Checked = Program.CameraFlags()[i];
             }
             chk_enableEmail.Checked = Program.enableEmail;
             txt_emailSender.Text = Program.emailSender;
@@ -59,10 +59,6 @@ namespace TrackingANPR {
 
         private CheckBox[] EnableCheckBoxes() {
             return new[] { chk_enableCamera0, chk_enableCamera1, chk_enableCamera2, chk_enableCamera3 };
-        }
-
-        private static bool[] CameraFlags() {
-            return new[] { Program.enableCamera0, Program.enableCamera1, Program.enableCamera2, Program.enableCamera3 };
         }
 
         /// <summary>

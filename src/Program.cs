@@ -48,6 +48,12 @@ namespace TrackingANPR
         // The folder under which Recognize writes Camera<N>\yyyy\MM\dd\; empty for the working folder.
         public static string saveDir = "";
 
+        /// <summary>enableCamera0 to enableCamera3, indexed by camera slot.</summary>
+        public static bool[] CameraFlags()
+        {
+            return new[] { enableCamera0, enableCamera1, enableCamera2, enableCamera3 };
+        }
+
         [STAThread]
         static void Main()
         {

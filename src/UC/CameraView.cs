@@ -224,7 +224,7 @@ namespace TrackingANPR.UC
 
         void workerLoadCamera_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
-            if (new[] { Program.enableCamera0, Program.enableCamera1, Program.enableCamera2, Program.enableCamera3 }[ID])
+            if (Program.CameraFlags()[ID])
             {
                 if (m_cameraWindow != null)
                 {
