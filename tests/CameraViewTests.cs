@@ -23,8 +23,8 @@ namespace TrackingANPR.Tests
             typeof(CameraView).GetField(field, PRIVATE | BindingFlags.Public).SetValue(view, value);
         }
 
-        [Fact]
-        public void CameraInSlot1IsPlayedDetectedInItsRegionReadAndDrawnWhileSlot0IsOff()
+        /// <summary>Slot 1 plays the folder "gate", a picture with one plate, inside the given region.</summary>
+        static CameraView PlayGate(string region, out TGMTplayer.Controls.CameraWindow window)
         {
             SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             Program.inited = true;
@@ -47,28 +47,67 @@ namespace TrackingANPR.Tests
             Set(view, "_segmentor", new TGMT.PlateSegmentor(Program.weightPath, Program.classesPath, Program.inputWidth, Program.inputHeight));
             Set(view, "_tracker", new TGMT.YOLOv8BYTETracker(Program.trackThresh, Program.trackBuffer, Program.matchThresh, Program.maxAge));
             ((TGMTcs.AtomicBool)typeof(CameraView).GetField("_isReading", PRIVATE).GetValue(view)).Set(false);
-            // the region of interest lies around the plate, so boxes found in the crop are shifted back
-            File.WriteAllText("ROI.txt", "1 200 200 600 200 600 420 200 420\n");
-            typeof(CameraView).GetMethod("LoadQuads", PRIVATE).Invoke(view, null);
-            TGMTplayer.Controls.CameraWindow window = view.InitCameraWindow(Path.GetFullPath("gate"), "800x600", new Panel());
+            LoadRegion(view, region);
+            window = view.InitCameraWindow(Path.GetFullPath("gate"), "800x600", new Panel());
             Set(view, "m_cameraWindow", window);
             typeof(CameraView).GetMethod("workerLoadCamera_DoWork", PRIVATE).Invoke(view, new object[] { null, null });
+            return view;
+        }
 
-            Func<bool> saved = () => Directory.GetFiles(".", "*_plate.jpg", SearchOption.AllDirectories).Length > 0;
+        static void LoadRegion(CameraView view, string region)
+        {
+            File.WriteAllText("ROI.txt", "1 " + region + "\n");
+            typeof(CameraView).GetMethod("LoadQuads", PRIVATE).Invoke(view, null);
+        }
+
+        static void WaitFor(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(20);
+            while (!done() && DateTime.Now < end)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
+        static bool Saved()
+        {
+            return Directory.GetFiles(".", "*_plate.jpg", SearchOption.AllDirectories).Length > 0;
+        }
+
+        [Fact]
+        public void CameraInSlot1IsPlayedDetectedInItsRegionReadAndDrawnWhileSlot0IsOff()
+        {
+            // the region of interest lies around the plate, so boxes found in the crop are shifted back
+            TGMTplayer.Controls.CameraWindow window;
+            CameraView view = PlayGate("200 200 600 200 600 420 200 420", out window);
+
             Func<bool> drawn = () =>
             {
                 Bitmap shown = window.GetFrame(null, true);
                 return shown != null && Enumerable.Range(240, 20).Any(x => shown.GetPixel(x, 300).ToArgb() == Color.Lime.ToArgb());
             };
-            DateTime end = DateTime.Now.AddSeconds(20);
-            while (!(saved() && drawn()) && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
+            WaitFor(() => Saved() && drawn());
             view.Stop();
-            Assert.True(saved(), "no plate saved");
+            Assert.True(Saved(), "no plate saved");
             Assert.True(drawn(), "no plate box on the tile");
+            // the day's folder did not exist before the first plate
+            Assert.True(Directory.Exists(string.Format("Camera2\\{0:yyyy}\\{0:MM}\\{0:dd}\\", DateTime.Now)), "no folder for the day's pictures");
+        }
+
+        [Fact]
+        public void PlatesAreReadAgainAfterAPassThatFails()
+        {
+            // four clicks along one line: the flat region can't be scaled to the detector's input
+            TGMTplayer.Controls.CameraWindow window;
+            CameraView view = PlayGate("100 300 799 300 799 300 100 300", out window);
+            WaitFor(() => window.GetFrame(null, true) != null);
+            Thread.Sleep(500);
+
+            LoadRegion(view, "200 200 600 200 600 420 200 420");
+            WaitFor(Saved);
+            view.Stop();
+            Assert.True(Saved(), "no plate read after the region was picked again");
         }
     }
 }

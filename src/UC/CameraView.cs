@@ -283,7 +283,20 @@ namespace TrackingANPR.UC
 
             Task.Run(() =>
             {
-                Detect(bmp);
+                try
+                {
+                    Detect(bmp);
+                }
+                catch
+                {
+                    // A pass that throws clears the flag as well, so the next frame is read.
+                    _isReading.Set(false);
+                    throw;
+                }
+                finally
+                {
+                    bmp.Dispose();
+                }
             });
         }
 
@@ -303,6 +316,7 @@ namespace TrackingANPR.UC
             Bitmap bmp = TGMTimage.FastClone(frame);
             if (_quad != null && _quad.points.Count == 4)
             {
+                bmp.Dispose();
                 bmp = TGMTimage.CropToPolygon(frame, _quad.points);
             }
 
@@ -311,6 +325,8 @@ namespace TrackingANPR.UC
 
 
             Bitmap resizedBmp = TGMTimage.FastClone(bmp);
+            bmpFrame.Dispose();
+            bmp.Dispose();
             if (resizedBmp.Width > Program.inputWidth)
             {
                 // The scale maps segmentor boxes back to crop pixels. For example, a 1920x1080
@@ -319,11 +335,14 @@ namespace TrackingANPR.UC
                 scale = (double)resizedBmp.Width / (double)Program.inputWidth;
                 int height = resizedBmp.Height * Program.inputWidth / resizedBmp.Width;
 
+                Bitmap fullBmp = resizedBmp;
                 resizedBmp = TGMTimage.ResizeBitmap(resizedBmp, Program.inputWidth,height);
+                fullBmp.Dispose();
             }
 
 
             TGMT.Segmented segmented = _segmentor.Segment(resizedBmp);
+            resizedBmp.Dispose();
             if (segmented == null || segmented.polygons == null)
             {
                 _isReading.Set(false);
@@ -466,6 +485,7 @@ namespace TrackingANPR.UC
                 Task.Run(() =>
                 {
                     Recognize(bmp1, localPolygon);
+                    bmp1.Dispose();
                 });
             }
 
@@ -490,19 +510,24 @@ namespace TrackingANPR.UC
             string alphanumeric = plate.alphanumeric;
             // Empty and "Notfound" reads skip the duplicate check, so they are always saved and
             // listed. A readable plate already in the list returns before anything is saved.
-            if (alphanumeric != "" && alphanumeric != "Notfound" && !alphanumeric.Contains("0123456789"))
+            // Plates are read on parallel tasks, so the list is checked and changed under its lock.
+            lock (_existAlphanumerics)
             {
-                if (_existAlphanumerics.Contains(alphanumeric))
+                if (alphanumeric != "" && alphanumeric != "Notfound" && !alphanumeric.Contains("0123456789"))
                 {
-                    return;
+                    if (_existAlphanumerics.Contains(alphanumeric))
+                    {
+                        bmpPlate.Dispose();
+                        return;
+                    }
+                    _existAlphanumerics.Add(alphanumeric);
                 }
-                _existAlphanumerics.Add(alphanumeric);
-            }
-            // Keeps the duplicate list to the most recent 50 plates. After that, a plate seen
-            // again is saved once more.
-            if (_existAlphanumerics.Count > 50)
-            {
-                _existAlphanumerics.RemoveAt(0);
+                // Keeps the duplicate list to the most recent 50 plates. After that, a plate seen
+                // again is saved once more.
+                if (_existAlphanumerics.Count > 50)
+                {
+                    _existAlphanumerics.RemoveAt(0);
+                }
             }
 
             DateTime dateTime = DateTime.Now;
@@ -525,6 +550,7 @@ namespace TrackingANPR.UC
 
             Bitmap bmpFrame = TGMTimage.FastClone(frame);
             TGMTdraw.DrawRectangle(bmpFrame, expand, Color.Lime, false, 6);
+            Directory.CreateDirectory(Program.saveDir + dir);
             bmpFrame.Save(Program.saveDir + framePath, ImageFormat.Jpeg);
 
             string platePath = dir + name + "_plate.jpg";
@@ -604,7 +630,7 @@ namespace TrackingANPR.UC
         private void btn_takePicture_Click(object sender, EventArgs e)
         {
             DateTime dt = DateTime.Now;
-            string path = string.Format(@"{0}\{1}\{2}{3}", Application.StartupPath, "input", dt.ToString("yyyy-MM-dd__hh-mm-ss"), ".jpg");
+            string path = string.Format(@"{0}\{1}\{2}{3}", Application.StartupPath, "input", dt.ToString("yyyy-MM-dd__HH-mm-ss"), ".jpg");
 
             if (m_cameraWindow == null)
             {
