@@ -46,7 +46,7 @@ namespace TrackingANPR.UC
         Pen _penRect = new Pen(Color.Lime, 6);
         Pen _limePen = new Pen(Color.Lime, 6);
         Pen _yellowPen = new Pen(Color.Yellow, 6);
-        SolidBrush _redBrush = new SolidBrush(Color.FromArgb(255, 1, 228));
+        SolidBrush _pinkBrush = new SolidBrush(Color.FromArgb(255, 1, 228));
         SolidBrush _whiteBrush = new SolidBrush(Color.White);
         int _fontSize = 30;
         int _PADDING = 10;
@@ -72,7 +72,7 @@ namespace TrackingANPR.UC
         public void Start(int id)
         {
             this.ID = id;
-            lbl_ID.Text = string.Format("CAMERA {0}", (id + 1));
+            lbl_ID.Text = string.Format("CAMERA {0}", id + 1);
             circle0.Enabled = true;
             workerLoading.RunWorkerAsync();
 
@@ -97,7 +97,7 @@ namespace TrackingANPR.UC
                 
                 // ConnectCameras runs through Invoke on the UI thread because it drives FormMain's
                 // progress bar.
-                Task.Delay(100).ContinueWith((Task _) =>
+                Task.Delay(100).ContinueWith(_ =>
                 {
                     this.Invoke(new Action(() =>
                     {
@@ -332,7 +332,7 @@ namespace TrackingANPR.UC
                 // The scale maps segmentor boxes back to crop pixels. For example, a 1920x1080
                 // crop with inputWidth 640 gives scale 3 and a 640x360 input, so a box at x=100
                 // becomes x=300. Crops no wider than inputWidth keep scale 1.
-                scale = (double)resizedBmp.Width / (double)Program.inputWidth;
+                scale = (double)resizedBmp.Width / Program.inputWidth;
                 int height = resizedBmp.Height * Program.inputWidth / resizedBmp.Width;
 
                 Bitmap fullBmp = resizedBmp;
@@ -426,7 +426,6 @@ namespace TrackingANPR.UC
                 _rects = new List<Rectangle>(rects);
             }
 
-            List<TGMT.Polygon> show_polygons = new List<TGMT.Polygon>();
             if (Program.enableTracking)
             {
 
@@ -436,14 +435,6 @@ namespace TrackingANPR.UC
                 foreach (TGMT.TrackResultManaged trackResult in results)
                 {
                     RectangleF box = trackResult.box;
-
-
-                    Rectangle rect = new Rectangle((int)box.X, (int)box.Y, (int)box.Width, (int)box.Height);
-
-                    Rectangle expand = TGMTtransform.Expand(size, rect, EXPAND_RATIO);
-
-                    Color col = Color.Lime;
-                    string text = string.Format("{0}  {1} x {2}", trackResult.className, rect.Width, rect.Height);
 
                     // m_IDs and m_centroids are parallel lists: the centroid trail for m_IDs[i] is
                     // m_centroids[i]. Both must be added to together.
@@ -475,16 +466,14 @@ namespace TrackingANPR.UC
             }
 
 
-            foreach(TGMT.Polygon quad in polygons)
+            foreach(TGMT.Polygon polygon in polygons)
             {
-                // The local copy gives each task its own polygon to capture.
-                TGMT.Polygon localPolygon = quad;
                 // Each plate gets its own frame copy, because each Recognize task draws on and
                 // saves its frame on its own.
                 Bitmap bmp1 = TGMTimage.FastClone(frame);
                 Task.Run(() =>
                 {
-                    Recognize(bmp1, localPolygon);
+                    Recognize(bmp1, polygon);
                     bmp1.Dispose();
                 });
             }
@@ -534,17 +523,11 @@ namespace TrackingANPR.UC
 
             // Pictures go under Camera<ID+1>\yyyy\MM\dd\. The relative path is what the session
             // stores, and Program.saveDir is prepended only when writing the file.
-            string dir = string.Format("Camera{0}" + "\\" + "{1}" + "\\" + "{2}" + "\\" + "{3}" + "\\", new object[]
-            {
-                ID+1,
-                dateTime.Year,
-                dateTime.ToString("MM"),
-                dateTime.ToString("dd")
-            });
+            string dir = string.Format("Camera{0}\\{1}\\{2}\\{3}\\", ID + 1, dateTime.Year, dateTime.ToString("MM"), dateTime.ToString("dd"));
 
             // The five random characters keep two plates saved in the same second from overwriting
             // each other.
-            string name = dateTime.ToString("yyyy-MM-dd"+"-"+"HH-mm-ss") + "_" + TGMTutil.RandomString(5);
+            string name = dateTime.ToString("yyyy-MM-dd-HH-mm-ss") + "_" + TGMTutil.RandomString(5);
 
             string framePath = dir + name + "_frame.jpg";
 
@@ -597,7 +580,7 @@ namespace TrackingANPR.UC
             int minWidth = 300;
             if (bmpPlate.Width < minWidth)
             {
-                int height = (int)((float)bmpPlate.Height / (float)bmpPlate.Width * minWidth);
+                int height = (int)((float)bmpPlate.Height / bmpPlate.Width * minWidth);
 
                 bmpPlate = TGMTimage.EnlargeSharpenBitmap(bmpPlate, minWidth, height);
             }
@@ -630,7 +613,7 @@ namespace TrackingANPR.UC
         private void btn_takePicture_Click(object sender, EventArgs e)
         {
             DateTime dt = DateTime.Now;
-            string path = string.Format(@"{0}\{1}\{2}{3}", Application.StartupPath, "input", dt.ToString("yyyy-MM-dd__HH-mm-ss"), ".jpg");
+            string path = string.Format(@"{0}\input\{1}.jpg", Application.StartupPath, dt.ToString("yyyy-MM-dd__HH-mm-ss"));
 
             if (m_cameraWindow == null)
             {
@@ -696,7 +679,7 @@ namespace TrackingANPR.UC
                         // stays readable over the image.
                         PointF textLocation = new PointF(rect.X, rect.Y - size.Height);
                         RectangleF rc = new RectangleF(textLocation.X - 1, textLocation.Y, size.Width, size.Height);
-                        g.FillRectangle(_redBrush, rc.X - 1, rc.Y, size.Width + 2, size.Height);
+                        g.FillRectangle(_pinkBrush, rc.X - 1, rc.Y, size.Width + 2, size.Height);
                         g.DrawString(text, font, _whiteBrush, textLocation);
                     }
                 }
