@@ -157,9 +157,7 @@ namespace TrackingANPR {
 
         private void workerLoading_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e) {
             System.ComponentModel.BackgroundWorker worker = sender as System.ComponentModel.BackgroundWorker;
-            if (sender is System.ComponentModel.BackgroundWorker) {
-                (sender as System.ComponentModel.BackgroundWorker).ReportProgress(10, "Loading database...");
-            }
+            worker?.ReportProgress(10, "Loading database...");
             TGMTsqlite.GetInstance().LoadDatabase("db.sqlite3");
 
             worker?.ReportProgress(30, "Initializing services...");
@@ -176,7 +174,7 @@ namespace TrackingANPR {
         }
 
         private void workerLoading_ProgressChanged(object sender, System.ComponentModel.ProgressChangedEventArgs e) {
-            PrintMessage(((e.UserState == null) ? "Loading..." : e.UserState.ToString()));
+            PrintMessage(e.UserState == null ? "Loading..." : e.UserState.ToString());
         }
 
         /// <summary>
@@ -415,7 +413,7 @@ namespace TrackingANPR {
             int w = panelCamera.Width / 2;
             // w is half the camera panel and h a 16:9 height plus 40 pixels; for a 573-pixel
             // panel, w = 286 and h = (int)(286 / 16.0 * 9) + 40 = 160 + 40 = 200.
-            int h = (int)((w) / 16.0 *9) + 40;
+            int h = (int)(w / 16.0 * 9) + 40;
             // With exactly one active camera, that slot's view takes pnCamera0's place and fills
             // the full width, and the other three views are hidden.
             if (CountCamera() == 1) {
@@ -423,7 +421,7 @@ namespace TrackingANPR {
                 UC.CameraView active = new[] { pnCamera0, pnCamera1, pnCamera2, pnCamera3 }[slot];
                 active.Location = pnCamera0.Location;
                 active.Width = panelCamera.Width;
-                active.Height = (int)((active.Width) / 16.0 * 9) + 40;
+                active.Height = (int)(active.Width / 16.0 * 9) + 40;
 
                 pnCamera0.Visible = active == pnCamera0;
                 pnCamera1.Visible = active == pnCamera1;
