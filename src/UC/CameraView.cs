@@ -255,22 +255,19 @@ namespace TrackingANPR.UC
             if (e.Frame == null)
                 return;
 
+            // Only one Detect runs at a time. Frames that arrive while it is busy are dropped, not
+            // queued, so they are not copied. The flag starts true, so every frame is dropped until
+            // the segmentor has loaded.
             // Detect gets a copy without the drawings; the window then shows the frame with the
             // region and the plate boxes drawn on it.
-            Bitmap bmp = TGMTimage.FastClone(e.Frame);
+            Bitmap bmp = _isReading.Get() ? null : TGMTimage.FastClone(e.Frame);
             lock (_lockerRect)
             {
                 DrawQuadAndPolygons(e.Frame, _rects);
             }
 
-            // Only one Detect runs at a time. Frames that arrive while it is busy are dropped, not
-            // queued. The flag starts true, so every frame is dropped until the segmentor has
-            // loaded.
-            if (_isReading.Get())
-            {
-                bmp.Dispose();
+            if (bmp == null)
                 return;
-            }
 
             _isReading.Set(true);
 
@@ -311,22 +308,24 @@ namespace TrackingANPR.UC
             }
 
             Size size = frame.Size;
-            Bitmap bmpFrame = TGMTimage.FastClone(frame);
 
-            Bitmap bmp = TGMTimage.FastClone(frame);
+            // The segmentor reads the region's crop, or a copy of the whole frame when no region
+            // is set.
+            Bitmap bmp;
             if (_quad != null && _quad.points.Count == 4)
             {
-                bmp.Dispose();
                 bmp = TGMTimage.CropToPolygon(frame, _quad.points);
+            }
+            else
+            {
+                bmp = TGMTimage.FastClone(frame);
             }
 
 
             double scale = 1;
 
 
-            Bitmap resizedBmp = TGMTimage.FastClone(bmp);
-            bmpFrame.Dispose();
-            bmp.Dispose();
+            Bitmap resizedBmp = bmp;
             if (resizedBmp.Width > Program.inputWidth)
             {
                 // The scale maps segmentor boxes back to crop pixels. For example, a 1920x1080
@@ -468,8 +467,8 @@ namespace TrackingANPR.UC
 
             foreach(TGMT.Polygon polygon in polygons)
             {
-                // Each plate gets its own frame copy, because each Recognize task draws on and
-                // saves its frame on its own.
+                // Each plate gets its own frame copy, because the Recognize tasks run on after
+                // Detect's frame is disposed.
                 Bitmap bmp1 = TGMTimage.FastClone(frame);
                 Task.Run(() =>
                 {
