@@ -46,7 +46,7 @@ namespace TrackingANPR {
             lst_result.Items.Clear();
             Bitmap shown = TGMTimage.FastClone(bmp);
             foreach (TGMT.Polygon polygon in segmented.polygons) {
-                Rectangle expand = TGMTtransform.Expand(bmp.Size, polygon.rect, 1.5f);
+                Rectangle expand = TGMTtransform.Expand(bmp.Size, polygon.rect, UC.CameraView.EXPAND_RATIO);
                 TGMT.VehiclePlate plate = PlateReaderMgr.GetInstance().Read(UC.CameraView.CropPlate(bmp, expand));
                 lst_result.Items.Add(string.Format("{0}   (điểm vùng {1:0.00}, điểm đọc {2:0.00})", plate.text, polygon.confident, plate.score));
                 TGMTdraw.DrawRectangle(shown, polygon.rect, Color.Lime, false, 3);

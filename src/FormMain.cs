@@ -359,14 +359,14 @@ namespace TrackingANPR {
             if (DateTime.Now.Hour < 6 || DateTime.Now.Hour > 19) return;
             // Returns when a report file stamped with the current date and hour already exists
             // under report/.
-            if (File.Exists("report/danh_sach_bien_so_" + DateTime.Now.ToString("yyyy-MM-dd-HH") + ".xlsx")) {
+            string filePath = "report/danh_sach_bien_so_" + DateTime.Now.ToString("yyyy-MM-dd-HH") + ".xlsx";
+            if (File.Exists(filePath)) {
                 return;
             }
 
 
             m_isSending = true;
             string subject = "Báo cáo Camera ANPR ngày " + DateTime.Now.ToString("dd/MM/yyyy");
-            string filePath = "report/danh_sach_bien_so_" + DateTime.Now.ToString("yyyy-MM-dd-HH") + ".xlsx";
             // The export covers DateTime.Now to DateTime.Now. If it fails, a failure notice with
             // no attachment is mailed instead.
             if (SessionMgr.ExportExcel(filePath, DateTime.Now, DateTime.Now)) {

@@ -50,7 +50,7 @@ namespace TrackingANPR.UC
         SolidBrush _whiteBrush = new SolidBrush(Color.White);
         int _fontSize = 30;
         int _PADDING = 10;
-        float EXPAND_RATIO = 1.5f;
+        public const float EXPAND_RATIO = 1.5f;
         Font font = new Font("Arial", 30, FontStyle.Bold, GraphicsUnit.Pixel);
 
         TGMTcs.AtomicBool _isReading = new TGMTcs.AtomicBool(true);
