@@ -161,12 +161,7 @@ namespace TrackingANPR {
             TGMTsqlite.GetInstance().LoadDatabase("db.sqlite3");
 
             worker?.ReportProgress(30, "Initializing services...");
-            // The mailer exists only when both sender and password are set. SendReport returns
-            // early while it is null.
-            if (Program.emailSender != "" && Program.passwordSender != "") {
-                Program.mailer = new TGMTemail();
-                Program.mailer.Init(Program.emailSender, Program.passwordSender);
-            }
+            Program.InitMailer();
 
             worker?.ReportProgress(50, "Creating directories...");
             Util.CreateTodayDir();

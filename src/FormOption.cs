@@ -90,12 +90,7 @@ namespace TrackingANPR {
             ini.WriteString("emailSender", Program.emailSender);
             ini.WriteString("passwordSender", Program.passwordSender);
             ini.WriteString("emailReceiver", Program.emailReceiver);
-            // As the load does: the mailer exists only when both sender and password are set.
-            Program.mailer = null;
-            if (Program.emailSender != "" && Program.passwordSender != "") {
-                Program.mailer = new TGMTemail();
-                Program.mailer.Init(Program.emailSender, Program.passwordSender);
-            }
+            Program.InitMailer();
             this.DialogResult = DialogResult.OK;
         }
 

@@ -54,6 +54,20 @@ namespace TrackingANPR
             return new[] { enableCamera0, enableCamera1, enableCamera2, enableCamera3 };
         }
 
+        /// <summary>
+        /// The mailer exists only when both sender and password are set. SendReport returns early
+        /// while it is null.
+        /// </summary>
+        public static void InitMailer()
+        {
+            mailer = null;
+            if (emailSender != "" && passwordSender != "")
+            {
+                mailer = new TGMTemail();
+                mailer.Init(emailSender, passwordSender);
+            }
+        }
+
         [STAThread]
         static void Main()
         {
